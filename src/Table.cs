@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+using System.Linq;
+using UnityEngine.UI;
+/// <summary>
+/// Leaderboard refreshed once a second after a 3 second delay, listing up to top entries as
+/// "score:name".
+/// </summary>
+public class Table : MonoBehaviour
+{
+    public struct Table_score
+    {
+        public string info_player;
+        public int score;
+    }
+    public Text[] info_player_text;
+    public int top;
+    void Start()
+    {
+        InvokeRepeating("Loop_Table", 3, 1);
+    }
+    void Loop_Table()
+    {
+        List<Table_score> list_current = new List<Table_score>();
+        GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+        foreach (GameObject p in players)
+        {
+            int te = p.transform.GetComponent<Player_Control>().power;
+            string namee = p.transform.GetComponent<Player_Control>().player_name;
+            list_current.Add(new Table_score() { info_player = namee, score = te });
+        }
+
+        var sortedDict = from entry in list_current orderby entry.score descending select entry;
+        int count = 0;
+        count = 0;
+        while (count < sortedDict.Count())
+        {
+            // top must not be more than the number of text slots.
+            if (count == top)
+            {
+                break;
+            }
+
+            info_player_text[count].text = sortedDict.ElementAt(count).score + "";
+            info_player_text[count].text += ":" + sortedDict.ElementAt(count).info_player;
+            count++;
+        }
+        // Clears unused rows when fewer leaders remain.
+        for (int i = count; i < info_player_text.Length; i++)
+        {
+            info_player_text[i].text = "";
+        }
+    }
+}

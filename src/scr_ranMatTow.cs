@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class scr_ranMatTow : MonoBehaviour {
+
+    Renderer rend;
+    public Shader shader1;
+    public Material mat;
+    // Use this for initialization
+    void Start () {
+        rend = GetComponent<Renderer>();
+        shader1 = GetComponent<Shader>();
+        // Replaces what GetComponent returned; the field is not read again.
+        shader1 = Shader.Find("Custom/HSVRangeShader");
+       
+        // rend.material makes a per-object copy, so this change stays on this renderer.
+        rend.material.SetFloat("_HSVAAdjust", 1);
+    }
+	
+	// Update is called once per frame
+	void Update () {
+      
+    }
+}
