@@ -766,7 +766,7 @@ namespace UnityEngine
 
         public Bounds bounds
         {
-            get { return new Bounds { center = transform.position, size = Size() }; }
+            get { return new Bounds { size = Size() }; }
         }
         internal Vector2 Min()
         {
@@ -800,7 +800,6 @@ namespace UnityEngine
 
     public struct Bounds
     {
-        public Vector3 center;
         public Vector3 size;
     }
 

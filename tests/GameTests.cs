@@ -111,7 +111,7 @@ public class GameTests
         Assert.Equal(map.player_max + 1, leaders.Length);
         Assert.Equal(new[] { 10, 11, 12, 13 }, leaders.Select(p => p.team).OrderBy(t => t));
         Assert.Equal(10, Human().team);
-        foreach (Collider2D town in Object.FindObjectsOfType<BoxCollider2D>().Where(c => c.tag == "Town"))
+        foreach (Town town in Object.FindObjectsOfType<Town>())
         {
             Assert.DoesNotContain(leaders, p => Vector2.Distance(p.transform.position, town.transform.position) < 1);
         }
@@ -293,11 +293,13 @@ public class GameTests
     public void Ranking_ListsTheTopRowsEverySecond_AndClearsRowsItNoLongerFills()
     {
         Match();
-        string[] rows = Enumerable.Range(1, 4).Select(i => Shown("txt_rank" + i)).ToArray();
-        Assert.Equal(Leaders().Select(p => p.player_name).OrderBy(n => n), rows.Select(r => r.Split(':')[1]).OrderBy(n => n));
-        int[] scores = rows.Select(r => int.Parse(r.Split(':')[0])).ToArray();
+        Engine.Play(0.94f);
+        Player_Control[] leaders = Leaders();
+        string[] rows = Enumerable.Range(1, 5).Select(i => Shown("txt_rank" + i)).ToArray();
+        Assert.Equal(leaders.Select(p => p.player_name).OrderBy(n => n), rows.Take(leaders.Length).Select(r => r.Split(':')[1]).OrderBy(n => n));
+        int[] scores = rows.Take(leaders.Length).Select(r => int.Parse(r.Split(':')[0])).ToArray();
         Assert.Equal(scores.OrderByDescending(s => s), scores);
-        Assert.Equal("", Shown("txt_rank5"));
+        Assert.All(rows.Skip(leaders.Length), r => Assert.Equal("", r));
 
         foreach (Player_Control p in Leaders().Where(p => p.ai).Skip(1))
         {
