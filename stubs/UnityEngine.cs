@@ -404,14 +404,15 @@ namespace UnityEngine
             {
                 body.Step();
             }
-            List<Collider2D> cols = Object.FindObjectsOfType<Collider2D>().OrderBy(c => c.Min().x).ToList();
+            // Each box once a step, sorted by its left edge so a sweep meets only the ones it may touch.
+            var boxes = Object.FindObjectsOfType<Collider2D>().Select(c => (c, min: c.Min(), max: c.Max())).OrderBy(k => k.min.x).ToList();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
-            for (int i = 0; i < cols.Count; i++)
+            for (int i = 0; i < boxes.Count; i++)
             {
-                for (int j = i + 1; j < cols.Count && cols[j].Min().x < cols[i].Max().x; j++)
+                for (int j = i + 1; j < boxes.Count && boxes[j].min.x < boxes[i].max.x; j++)
                 {
-                    Collider2D a = cols[i].id < cols[j].id ? cols[i] : cols[j], b = a == cols[i] ? cols[j] : cols[i];
-                    if (a.go != b.go && a.Min().y < b.Max().y && b.Min().y < a.Max().y && (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null))
+                    Collider2D a = boxes[i].c.id < boxes[j].c.id ? boxes[i].c : boxes[j].c, b = a == boxes[i].c ? boxes[j].c : boxes[i].c;
+                    if (a.go != b.go && boxes[i].min.y < boxes[j].max.y && boxes[j].min.y < boxes[i].max.y && (a.GetComponent<Rigidbody2D>() != null || b.GetComponent<Rigidbody2D>() != null))
                     {
                         now.Add((a, b));
                     }
@@ -518,7 +519,8 @@ namespace UnityEngine
         {
             if (asset is GameObject g)
             {
-                Engine.objects.RemoveAll(o => g.Tree().Contains(o));
+                List<GameObject> prefab = g.Tree().ToList();
+                Engine.objects.RemoveAll(prefab.Contains);
             }
             assets[path] = asset;
         }
@@ -820,10 +822,11 @@ namespace UnityEngine
         {
             foreach (Collider2D c in Object.FindObjectsOfType<Collider2D>().Where(c => c.go.layer != 2))
             {
+                Vector2 min = c.Min(), max = c.Max();
                 for (float d = 0; d <= distance; d += 0.05f)
                 {
                     Vector2 p = origin + direction * d;
-                    if (p.x >= c.Min().x && p.x <= c.Max().x && p.y >= c.Min().y && p.y <= c.Max().y)
+                    if (p.x >= min.x && p.x <= max.x && p.y >= min.y && p.y <= max.y)
                     {
                         return new RaycastHit2D { collider = c };
                     }
