@@ -51,8 +51,11 @@ public class Map_Control : MonoBehaviour {
             }
         }
 
-        // The match clock also runs during the start countdown.
-        time_game -= 1;
+        // The match clock also runs during the start countdown, and stops at zero.
+        if (time_game > 0)
+        {
+            time_game -= 1;
+        }
         // Seconds are not zero-padded: 125 shows "2:5".
         txt_time_game.text = (time_game / 60) + ":" + (time_game % 60);
     }

@@ -7,7 +7,7 @@ public class UI_Game : MonoBehaviour, AppodealAds.Unity.Common.IInterstitialAdLi
     public static UI_Game instance;
     public GameObject panel_menu;
     public GameObject panel_end;
-    int numGo = 0;
+    static int numGo = 0;
     /// <summary>
     /// Set in Awake; null before any UI_Game has woken.
     /// </summary>

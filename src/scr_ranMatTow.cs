@@ -8,8 +8,8 @@ public class scr_ranMatTow : MonoBehaviour {
     // Use this for initialization
     void Start () {
         rend = GetComponent<Renderer>();
-        shader1 = GetComponent<Shader>();
-        // Replaces what GetComponent returned; the field is not read again.
+        shader1 = rend.material.shader;
+        // Replaces the renderer's own shader; the field is not read again.
         shader1 = Shader.Find("Custom/HSVRangeShader");
        
         // rend.material makes a per-object copy, so this change stays on this renderer.

@@ -113,6 +113,11 @@ namespace UnityEngine
         }
         public T GetComponent<T>()
         {
+            // As in the engine, only a component or an interface can be asked for.
+            if (!typeof(Component).IsAssignableFrom(typeof(T)) && !typeof(T).IsInterface)
+            {
+                throw new ArgumentException(typeof(T).Name + " is not a component");
+            }
             return components.OfType<T>().FirstOrDefault();
         }
         // Looks through inactive children too, so a hidden row's Text can be filled before it shows.
@@ -672,14 +677,17 @@ namespace UnityEngine
     public class Material : Object
     {
         public Dictionary<string, object> values = new Dictionary<string, object>();
+        public Shader shader;
 
         public Material(Shader shader)
         {
             name = shader.name;
+            this.shader = shader;
         }
         public Material(Material source)
         {
             name = source.name;
+            shader = source.shader;
             values = new Dictionary<string, object>(source.values);
         }
         public void SetFloat(string name, float value)

@@ -201,6 +201,7 @@ public class GameTests
         Engine.Play(0.1f);
         Assert.InRange(town.Town_HP, 0.21f * town.Town_HP_Max, 0.99f * town.Town_HP_Max);
         Assert.Equal(1 - town.Town_HP / town.Town_HP_Max, town.GetComponent<SpriteRenderer>().sharedMaterial.values["_ColorMask"]);
+        Assert.Equal(1f, town.GetComponent<SpriteRenderer>().sharedMaterial.values["_HSVAAdjust"]);
         Engine.Play(1);
         Assert.True(town == null);
         Assert.InRange(town.Town_HP, 0.2f * town.Town_HP_Max - 0.21f, 0.2f * town.Town_HP_Max);
@@ -370,7 +371,7 @@ public class GameTests
         Find<UI_Game>().BtnExit();
         Engine.Frame();
         Assert.Equal("rm_name", Application.loadedLevelName);
-        Assert.Equal(4, output.ToString().Split("Ads show 3").Length);
+        Assert.Equal(3, output.ToString().Split("Ads show 3").Length);
     }
 
     [Fact]
