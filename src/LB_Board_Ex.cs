@@ -44,13 +44,13 @@ public class LB_Board_Ex : MonoBehaviour {
 	public void btnADDScoreMax(){
 		// A false return means the request was not accepted, so it is retried after one second
 		// with no limit.
-		if (!LB_ManagerBoard.In.addScore ("addscore", PlayerPrefs.GetString ("name"), (float)PlayerPrefs.GetInt ("score_online"), CallBackAdd)) {
+		if (!LB_ManagerBoard.In.addScore ("addscore", PlayerPrefs.GetString ("name"), PlayerPrefs.GetInt ("score_online"), CallBackAdd)) {
 			Invoke ("btnADDScoreMax", 1);
 		}
 	}
 	public void btnADDScoreMin(){
 		
-		if (!LB_ManagerBoard.In.addScore ("addscoremin", PlayerPrefs.GetString ("name"), (float)PlayerPrefs.GetInt ("score_online"), CallBackAdd)) {
+		if (!LB_ManagerBoard.In.addScore ("addscoremin", PlayerPrefs.GetString ("name"), PlayerPrefs.GetInt ("score_online"), CallBackAdd)) {
 			Invoke ("btnADDScoreMin", 1);
 		}
 	}
@@ -87,7 +87,7 @@ public class LB_Board_Ex : MonoBehaviour {
 				Destroy (board_list.transform.GetChild (i).gameObject);
 			}
 			for (int i = 0; i < board_name.Count; i++) {
-				GameObject obj = (GameObject)Instantiate (txt_list);
+				GameObject obj = Instantiate (txt_list);
 				obj.transform.SetParent (board_list.transform,false);
 				// Ranks are one-based: index 0 shows "#1".
 				obj.GetComponentInChildren<Text>().text = ("#" + (i+1)+". :" + board_name [i] +" - "+ board_score [i]);

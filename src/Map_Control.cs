@@ -30,7 +30,7 @@ public class Map_Control : MonoBehaviour {
     void Start()
     {
         txt_start.gameObject.active = true;
-        collSizeMap = GetComponent<BoxCollider2D>() as BoxCollider2D;
+        collSizeMap = GetComponent<BoxCollider2D>();
         // Half-extents give spawn ranges of ±half size around the world origin.
         Map_Size = new Vector2(collSizeMap.bounds.size.x / 2, collSizeMap.bounds.size.y / 2);
         StartCoroutine(CrePlayer());

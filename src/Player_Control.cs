@@ -41,7 +41,7 @@ public class Player_Control : MonoBehaviour
         {
             FollowTarget.In.target = transform;
             player_name = PlayerPrefs.GetString("name");
-            txt_name.text = player_name + "";
+            txt_name.text = player_name;
 
             if (Application.isMobilePlatform)
             {
@@ -109,7 +109,7 @@ public class Player_Control : MonoBehaviour
                 break;
             }
         }
-        txt_name.text = player_name + "";
+        txt_name.text = player_name;
     }
     IEnumerator loop_ai()
     {
@@ -196,8 +196,8 @@ public class Player_Control : MonoBehaviour
                     angle = 0;
                     radie++;
                 }
-                float x = Mathf.Sin(Mathf.Deg2Rad * angle) * (0 + (radie * 0.7f));
-                float y = Mathf.Cos(Mathf.Deg2Rad * angle) * (0 + (radie * 0.7f));
+                float x = Mathf.Sin(Mathf.Deg2Rad * angle) * (radie * 0.7f);
+                float y = Mathf.Cos(Mathf.Deg2Rad * angle) * (radie * 0.7f);
                 smi_chi[loop_smi].pos_move = transform.position + new Vector3(x, y, 0);
 
                 if (smi_chi[loop_smi].pos_move.x > smi_chi[loop_smi].tran.position.x)

@@ -34,13 +34,13 @@ public class Smi_Control : MonoBehaviour
     {
         if (transform.localScale.x > 1)
         {
-            transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one * 1, 10 * Time.deltaTime);
+            transform.localScale = Vector3.Lerp(transform.localScale, Vector3.one, 10 * Time.deltaTime);
         }
         if (rb2D.gravityScale > 0)
         {
             return;
         }
-        Vector2 direction = (Vector2)(pos_move - tran.position);
+        Vector2 direction = pos_move - tran.position;
         // Each axis is clamped to 1, so speed only drops when closer than one unit.
         rb2D.MovePosition(rb2D.position + new Vector2(Mathf.Clamp(direction.x, -1, 1), Mathf.Clamp(direction.y, -1, 1)) * mspeed * Time.fixedDeltaTime);
     }

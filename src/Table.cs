@@ -25,14 +25,11 @@ public class Table : MonoBehaviour
         GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
         foreach (GameObject p in players)
         {
-            int te = p.transform.GetComponent<Player_Control>().power;
-            string namee = p.transform.GetComponent<Player_Control>().player_name;
-            list_current.Add(new Table_score() { info_player = namee, score = te });
+            list_current.Add(new Table_score() { info_player = p.transform.GetComponent<Player_Control>().player_name, score = p.transform.GetComponent<Player_Control>().power });
         }
 
         var sortedDict = from entry in list_current orderby entry.score descending select entry;
         int count = 0;
-        count = 0;
         while (count < sortedDict.Count())
         {
             // top must not be more than the number of text slots.

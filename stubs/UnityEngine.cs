@@ -39,9 +39,9 @@ namespace UnityEngine
         {
             return id;
         }
-        public static Object Instantiate(Object original)
+        public static T Instantiate<T>(T original) where T : Object
         {
-            return Engine.Clone(original, null);
+            return (T)Engine.Clone(original, null);
         }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
