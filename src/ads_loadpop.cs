@@ -5,7 +5,7 @@ using AppodealAds.Unity.Common;
 public class ads_loadpop : MonoBehaviour {
 	
 	void Start () {
-		Appodeal.isLoaded(3);
+		Appodeal.isLoaded(Appodeal.INTERSTITIAL);
 	}
 	
 }
