@@ -66,7 +66,7 @@ public class LB_Board_Ex : MonoBehaviour {
 			Invoke ("btnGetTOP", 1);
 		}
 	}
-	void CallBackGetBoardUserRank(string baord_ ,List<string> board_rank,List<string> board_name,List<string> board_score,List<string> board_uuid, bool bool_send ) {
+	void CallBackGetBoardUserRank(string board_ ,List<string> board_rank,List<string> board_name,List<string> board_score,List<string> board_uuid, bool bool_send ) {
 
 		// Only the first entry is shown; an empty rank list leaves the label as it was.
 		if (bool_send && board_rank.Count>0) {
@@ -76,9 +76,9 @@ public class LB_Board_Ex : MonoBehaviour {
 			Debug.Log ("Nmae:" + board_name[0] + ":Score: " + board_score[0] + ": UUID:" + board_uuid[0]);
 		}
 	}
-	void CallBackGetBoard(string baord_  ,List<string> board_name, List<string> board_score, List<string> board_uuid, bool bool_send ) {
+	void CallBackGetBoard(string board_  ,List<string> board_name, List<string> board_score, List<string> board_uuid, bool bool_send ) {
 		if (bool_send) {
-			Debug.Log (baord_);
+			Debug.Log (board_);
 			// Hidden before cloning, so clones start inactive until switched on below.
 			txt_list.active = false;
 			// Starts at 1 so child 0 is kept. Destroy is deferred to frame end, so childCount does
@@ -95,7 +95,7 @@ public class LB_Board_Ex : MonoBehaviour {
 				obj.active = true;
 
 				// board_score and board_uuid must be at least as long as board_name.
-				Debug.Log(baord_ + "Nmae:" + board_name [i] + ":Score: " + board_score [i] + ": UUID:" + board_uuid [i] );
+				Debug.Log(board_ + "Nmae:" + board_name [i] + ":Score: " + board_score [i] + ": UUID:" + board_uuid [i] );
 			}
 		} else {
 			Debug.Log ("Error Get!");

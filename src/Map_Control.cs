@@ -70,12 +70,12 @@ public class Map_Control : MonoBehaviour {
         yield return new WaitForSeconds(1);
         do
         {
-            Vector3 posSpawnTka = new Vector3(Random.RandomRange(-Map_Size.x, Map_Size.x), Random.RandomRange(-Map_Size.y, Map_Size.y), 0);
+            Vector3 posSpawn = new Vector3(Random.RandomRange(-Map_Size.x, Map_Size.x), Random.RandomRange(-Map_Size.y, Map_Size.y), 0);
             // A spot counts as free when a one-unit ray to the right hits nothing; otherwise
             // another spot is tried in the same frame.
-            if (Physics2D.Raycast(posSpawnTka, Vector2.right, 1).collider == null)
+            if (Physics2D.Raycast(posSpawn, Vector2.right, 1).collider == null)
             {
-                GameObject Obj = Instantiate(Resources.Load("Player"), posSpawnTka, Quaternion.identity) as GameObject;
+                GameObject Obj = Instantiate(Resources.Load("Player"), posSpawn, Quaternion.identity) as GameObject;
                 // The first player spawned is the human; all later ones are AI.
                 if (GameObject.FindGameObjectsWithTag("Player").Length == 1)
                 {

@@ -93,18 +93,18 @@ public class Player_Control : MonoBehaviour
         Player_Control[] p_all = FindObjectsOfType<Player_Control>();
         for (int k = 0; k < 100; k++)
         {
-            bool ck = false;
+            bool clash = false;
             for (int i = 0; i < p_all.Length; i++)
             {
                 if (p_all[i] != this)
                     if (player_name == p_all[i].player_name)
                     {
                         player_name = Scr_GameData.In.List_Names[Random.RandomRange(0, Scr_GameData.In.List_Names.Length)];
-                        ck = true;
+                        clash = true;
                         break;
                     }
             }
-            if (!ck)
+            if (!clash)
             {
                 break;
             }

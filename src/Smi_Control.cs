@@ -21,12 +21,12 @@ public class Smi_Control : MonoBehaviour
         tran = transform;
         // Starts with gravity and an upward push so a new follower pops out, then gravity is cut
         // at 0.8 seconds and steering begins.
-        Invoke("garvity", 0.8f);
+        Invoke("gravity_off", 0.8f);
         rb2D.AddRelativeForce(new Vector2(Random.Range(-100, 100), 200));
         transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
     }
 
-    void garvity()
+    void gravity_off()
     {
         rb2D.gravityScale = 0;
     }
@@ -75,15 +75,15 @@ public class Smi_Control : MonoBehaviour
     {
         if (collision.transform.tag == "Smi")
         {
-            Smi_Control Red_smi = collision.transform.GetComponent<Smi_Control>();
+            Smi_Control other_smi = collision.transform.GetComponent<Smi_Control>();
             // A follower more than power_radie+5 from its leader counts 500 weaker, so stragglers
             // can be taken by a smaller swarm.
-            int old_power = player_con.power + (Vector2.Distance(tran.position, player_con.transform.position) > player_con.power_radie + 5 ? -500 : 0);
-            int new_power = Red_smi.player_con.power + (Vector2.Distance(tran.position, Red_smi.player_con.transform.position) > Red_smi.player_con.power_radie + 5 ? -500 : 0);
+            int my_power = player_con.power + (Vector2.Distance(tran.position, player_con.transform.position) > player_con.power_radie + 5 ? -500 : 0);
+            int other_power = other_smi.player_con.power + (Vector2.Distance(tran.position, other_smi.player_con.transform.position) > other_smi.player_con.power_radie + 5 ? -500 : 0);
             // Only the strictly stronger side takes; on a tie neither does.
-            if (old_power > new_power)
+            if (my_power > other_power)
             {
-                player_con.add_Smi(Red_smi);
+                player_con.add_Smi(other_smi);
             }
         }
 

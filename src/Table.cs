@@ -28,9 +28,9 @@ public class Table : MonoBehaviour
             list_current.Add(new Table_score() { info_player = p.transform.GetComponent<Player_Control>().player_name, score = p.transform.GetComponent<Player_Control>().power });
         }
 
-        var sortedDict = from entry in list_current orderby entry.score descending select entry;
+        var list_sorted = from entry in list_current orderby entry.score descending select entry;
         int count = 0;
-        while (count < sortedDict.Count())
+        while (count < list_sorted.Count())
         {
             // top must not be more than the number of text slots.
             if (count == top)
@@ -38,8 +38,8 @@ public class Table : MonoBehaviour
                 break;
             }
 
-            info_player_text[count].text = sortedDict.ElementAt(count).score + "";
-            info_player_text[count].text += ":" + sortedDict.ElementAt(count).info_player;
+            info_player_text[count].text = list_sorted.ElementAt(count).score + "";
+            info_player_text[count].text += ":" + list_sorted.ElementAt(count).info_player;
             count++;
         }
         // Clears unused rows when fewer leaders remain.
