@@ -9,7 +9,7 @@ public class scr_ranMatTow : MonoBehaviour {
     void Start () {
         rend = GetComponent<Renderer>();
         shader1 = rend.material.shader;
-        // Replaces the renderer's own shader; the field is not read again.
+        // Only the field changes; the renderer keeps its shader, and the field is not read again.
         shader1 = Shader.Find("Custom/HSVRangeShader");
        
         // rend.material makes a per-object copy, so this change stays on this renderer.
